@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HyperlinkManager : MonoBehaviour {
+
+  /// <summary>
+  /// The given address is passed straight to the platform opener.
+  /// </summary>
+  public void OpenHyperlink(string uRL)
+  {
+    Application.OpenURL(uRL);
+  }
+}
