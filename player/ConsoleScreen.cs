@@ -55,6 +55,18 @@ public static class ConsoleScreen
 	}
 
 	/// <summary>
+	/// Puts the text into the selected InputField, if there is one.
+	/// </summary>
+	public static void Type(string text)
+	{
+		var selected = EventSystem.current.currentSelectedGameObject;
+		if (selected != null)
+		{
+			selected.GetComponent<InputField>().text = text;
+		}
+	}
+
+	/// <summary>
 	/// OnPointerDown of the object's handlers, then onClick; an exception is logged, as Unity does.
 	/// </summary>
 	public static void Press(Button button)

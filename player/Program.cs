@@ -1,8 +1,6 @@
 // The host's part: builds a scene, runs its frames, shows the screen as text and takes typed input.
 using System;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 public static class Program
 {
@@ -23,11 +21,7 @@ public static class Program
 			}
 			else if (line.StartsWith("type "))
 			{
-				var selected = EventSystem.current.currentSelectedGameObject;
-				if (selected != null)
-				{
-					selected.GetComponent<InputField>().text = line.Substring(5);
-				}
+				ConsoleScreen.Type(line.Substring(5));
 			}
 			else if (line.Trim() == "rotate")
 			{
