@@ -105,12 +105,14 @@ public class ColourCycle : MonoBehaviour
   }
 
   /// <summary>
-  /// Captures the colour to restore in Stop; calling Go while running overwrites that with the
-  /// colour currently shown.
+  /// Captures the colour to restore in Stop; while running, Go keeps the colour captured first.
   /// </summary>
   public void Go()
   {
-    mOriginalColour = Outline.effectColor;
+    if (!mRunning)
+    {
+      mOriginalColour = Outline.effectColor;
+    }
     mCurrentColor = Outline.effectColor;
     mRunning = true;
   }

@@ -39,9 +39,9 @@ public class MainModeScreen : MonoBehaviour
     }
     else
     {
-      // AcceptedObjects is not touched here, so it keeps its earlier state.
       SelectedTaskText.text = "List of things is empty.";
       DoneObjects.SetActive(false);
+      AcceptedObjects.SetActive(false);
       BrowsingObjects.SetActive(false);
     }
   }
