@@ -139,7 +139,6 @@ namespace UnityEngine
 				{
 					DestroyImmediate(component);
 				}
-				gameObject.transform.SetParent(null);
 			}
 			var behaviour = obj as MonoBehaviour;
 			if (behaviour != null)
@@ -151,6 +150,11 @@ namespace UnityEngine
 				Host.mBehaviours.Remove(behaviour);
 			}
 			obj.mDestroyed = true;
+			if (!ReferenceEquals(gameObject, null))
+			{
+				// Detached after it is marked destroyed, so no Awake reaches it at the root.
+				gameObject.transform.SetParent(null);
+			}
 		}
 	}
 
@@ -448,6 +452,10 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Awaken(GameObject gameObject)
 		{
+			if (gameObject == null)
+			{
+				return;
+			}
 			foreach (var component in gameObject.mComponents.ToArray())
 			{
 				var behaviour = component as MonoBehaviour;
