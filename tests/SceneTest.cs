@@ -91,7 +91,7 @@ public abstract class SceneTest : IDisposable
 	/// </summary>
 	protected List<string> RowTexts
 	{
-		get { return All(Find<Transform>("Content").gameObject).Skip(1).Where(g => g.name == "Row(Clone)" && g != null).Select(g => g.GetComponent<ThingListItem>().Text.text).ToList(); }
+		get { return All(Find<Transform>("Content").gameObject).Skip(1).Where(g => g.name == "Row(Clone)").Select(g => g.GetComponent<ThingListItem>().Text.text).ToList(); }
 	}
 
 	protected static IEnumerable<GameObject> All(GameObject gameObject)
