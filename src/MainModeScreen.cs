@@ -43,6 +43,7 @@ public class MainModeScreen : MonoBehaviour
       DoneObjects.SetActive(false);
       AcceptedObjects.SetActive(false);
       BrowsingObjects.SetActive(false);
+      TextOutlineColourCycle.Stop();
     }
   }
 

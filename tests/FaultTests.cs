@@ -15,7 +15,7 @@ public class FaultTests : SceneTest
 	}
 
 	[Fact]
-	public void ClearingTheListHidesAcceptedObjects()
+	public void ClearingTheListHidesAcceptedObjectsAndStopsTheOutlineCycle()
 	{
 		// Clear deletes from the end, so the first suggestion, accepted, is current when the list empties.
 		while (TaskText != ThingTexts[0])
@@ -27,8 +27,11 @@ public class FaultTests : SceneTest
 		Press("Clear");
 		Press("Confirm");
 		Press("Back");
+		Thread.Sleep(20);
+		Host.RunFrame();
 		Assert.Equal("List of things is empty.", TaskText);
 		Assert.False(Shown("Done") || Shown("Cancel"));
+		Assert.Equal(new Color(0f, 0f, 0f, 1f), Find<Outline>("Task").effectColor);
 	}
 
 	[Fact]
