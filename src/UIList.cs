@@ -50,7 +50,7 @@ public class UIList : MonoBehaviour
       return null;
     }
 
-    UIListItem item = Instantiate(UIListItem, UIListContentRectTransform) as UIListItem;
+    UIListItem item = Instantiate(UIListItem, UIListContentRectTransform);
     item.SetData(data);
     item.gameObject.SetActive(true);
 
