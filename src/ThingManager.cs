@@ -166,8 +166,7 @@ public class ThingManager : MonoBehaviour
 		Things.Clear();
 		for (var i = 0; i < stringList.Count; i++)
 		{
-			var helpStrings = new Thing(stringList[i], false, false, true);
-			Things.Add(helpStrings);
+			Things.Add(new Thing(stringList[i], false, false, true));
 		}
 
 		// Saves directly, because this overload may also run outside play mode, where the event is
