@@ -5,8 +5,8 @@ public class HyperlinkManager : MonoBehaviour {
   /// <summary>
   /// The given address is passed straight to the platform opener.
   /// </summary>
-  public void OpenHyperlink(string uRL)
+  public void OpenHyperlink(string url)
   {
-    Application.OpenURL(uRL);
+    Application.OpenURL(url);
   }
 }
